@@ -649,6 +649,7 @@ namespace SchemeDemoApplication
 			this.schemeControlArray1.ObjectSelecting += new Nicekit.Scheme.SchemeControl.ObjectSelectingEventHandler(this.schemeControlArray1_ObjectSelecting);
 			this.schemeControlArray1.ObjectPainting += new Nicekit.Scheme.SchemeControlArray.ObjectPaintingEventHandler(this.schemeControlArray1_ObjectPainting);
 			this.schemeControlArray1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.schemeControlArray1_MouseMove);
+			this.schemeControlArray1.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.schemeControlArray1_PreviewKeyDown);
 			this.schemeControlArray1.ObjectMoved += new Nicekit.Scheme.SchemeControl.ObjectMovedEventHandler(this.schemeControlArray1_ObjectMoved);
 			this.schemeControlArray1.Painting += new Nicekit.Scheme.SchemeControl.PaintingEventHandler(this.schemeControlArray1_Painting);
 			this.schemeControlArray1.ObjectMoving += new Nicekit.Scheme.SchemeControl.ObjectMovingEventHandler(this.schemeControlArray1_ObjectMoving);
