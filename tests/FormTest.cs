@@ -5,7 +5,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Nicekit.Scheme;
-using SchemeDemoApplication;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
