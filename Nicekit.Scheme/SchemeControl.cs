@@ -243,18 +243,18 @@ namespace Nicekit.Scheme
 					g.DrawLine(Pens.Gainsboro, 0, (int)(y * theZoom), scheme.Width, (int)(y * theZoom));
 			}
 
-			foreach(object obj in getObjects())
-			{
-				if(!isObjectVisible(obj)) continue;
-				c = new CancelEventArgs();
-				paintObject(obj, theZoom, e, c);
-				if(c.Cancel) continue;
-				Rectangle r = getZoomedRectangle(getObjectRectangle(obj), theZoom);
-				g.FillRectangle(getObjectSelected(obj) ? Brushes.Yellow : Brushes.LightBlue, r);
-				g.DrawRectangle(Pens.Blue, r);
-				using(Font font = SchemeUtil.getZoomedFont(Font, theZoom))
+			using(Font font = SchemeUtil.getZoomedFont(Font, theZoom))
+				foreach(object obj in getObjects())
+				{
+					if(!isObjectVisible(obj)) continue;
+					c = new CancelEventArgs();
+					paintObject(obj, theZoom, e, c);
+					if(c.Cancel) continue;
+					Rectangle r = getZoomedRectangle(getObjectRectangle(obj), theZoom);
+					g.FillRectangle(getObjectSelected(obj) ? Brushes.Yellow : Brushes.LightBlue, r);
+					g.DrawRectangle(Pens.Blue, r);
 					g.DrawString(getObjectId(obj), font, Brushes.Black, r);
-			}
+				}
 
 			if(movingObjects != null)
 				foreach(object obj in movingObjects)
