@@ -819,7 +819,8 @@ namespace SchemeDemoApplication
 				// The Graphics object is made from the picture box image, so that image must be
 				// created before this runs. The drawing is scaled from rect into the picture box
 				// bounds.
-				using(PaintEventArgs e2 = new PaintEventArgs(Graphics.FromImage(frm2.pictureBox1.Image),Rectangle.Empty))
+				using(Graphics g = Graphics.FromImage(frm2.pictureBox1.Image))
+				using(PaintEventArgs e2 = new PaintEventArgs(g,Rectangle.Empty))
 					ctrl.Draw(e2,rectOut,rect);
 
 				frm2.ShowDialog();
